@@ -2,11 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.GridView;
 
 namespace DynamicComboBoxes_SL
 {
