@@ -27,8 +27,11 @@ namespace Telerik.Windows.Controls
 
         public IEnumerable<string> GetChoices(object item) => Choices(item).Select(Display);
 
-        public string GetCellText(object item) =>
-            Display(Choices(item).FirstOrDefault(choice => Equals(Read(choice, SelectedValueMemberPath), Read(item, DataMemberBinding.Path))));
+        public string GetCellText(object item)
+        {
+            object value = Read(item, DataMemberBinding.Path);
+            return Display(Choices(item).FirstOrDefault(choice => Equals(Read(choice, SelectedValueMemberPath), value)));
+        }
 
         public void Pick(object item, string text) =>
             item.GetType().GetProperty(DataMemberBinding.Path).SetValue(item, Read(Choices(item).First(choice => Display(choice) == text), SelectedValueMemberPath));
